@@ -1,0 +1,66 @@
+using UnityEngine;
+
+public class EnemyBullet3 : MonoBehaviour
+{
+    private float speed = 2.0f;
+    private float i;
+    
+    void Start()
+    {
+        Debug.Log(Rain.Bulletcheck);
+        Destroy(gameObject, 10.0f);
+    }
+
+    void Update()
+    {
+        
+        if(Rain.check == 5 && Rain.Bulletcheck == 0)
+        {
+            transform.Translate(Vector3.up * speed * Time.deltaTime);
+            i += Time.deltaTime;
+            if(i > 5.0f)
+            {
+                Rain.check = 0;
+                i = 0;
+            }
+        }
+        else if(Rain.check == 5 && Rain.Bulletcheck == 1)
+        {
+            transform.Translate(Vector3.down * speed * Time.deltaTime);
+            i += Time.deltaTime;
+            if(i > 5.0f)
+            {
+                Rain.check = 0;
+                i = 0;
+            }
+        }
+        else if(Rain.check == 5 && Rain.Bulletcheck == 2)
+        {
+            transform.Translate(Vector3.right * speed * Time.deltaTime);
+            i += Time.deltaTime;
+            if(i > 5.0f)
+            {
+                Rain.check = 0;
+                i = 0;
+            }
+        }
+        else if(Rain.check == 5 && Rain.Bulletcheck == 3)
+        {
+            transform.Translate(Vector3.left * speed * Time.deltaTime);
+            i += Time.deltaTime;
+            if(i > 5.0f)
+            {
+                Rain.check = 0;
+                i = 0;
+            }
+        }
+    }
+    
+    void OnTriggerEnter2D(Collider2D other)
+    {
+        if(other.transform.tag == "Player")
+        {
+            Debug.Log("Dead3");
+        }
+    }
+}
