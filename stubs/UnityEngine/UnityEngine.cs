@@ -34,11 +34,10 @@ namespace UnityEngine
         public static Vector3 operator -(Vector3 a, Vector3 b) => a + b * -1;
     }
 
+    // Instantiate starts every copy unturned, so the values are not kept.
     public struct Quaternion
     {
-        public float x, y, z, w;
-
-        public Quaternion(float x, float y, float z, float w) => (this.x, this.y, this.z, this.w) = (x, y, z, w);
+        public Quaternion(float x, float y, float z, float w) { }
 
         public static Quaternion identity => new Quaternion(0, 0, 0, 1);
     }
