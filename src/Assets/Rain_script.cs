@@ -3,21 +3,21 @@ using UnityEngine;
 public class Rain : MonoBehaviour
 {
     public GameObject bullet;
+    private float waitingTime;
     private float timer;
-    private float Waitingtime;
     public static int check;
     private int i;
     public static int Bulletcheck;
 
     void Start()
     {
-        timer = 1;
+        waitingTime = 1;
     }
 
     void Update()
     {
-        Waitingtime += Time.deltaTime;
-        if(Waitingtime > timer)
+        timer += Time.deltaTime;
+        if(timer > waitingTime)
         {
             if(check == 0 && i < 18)
             {
