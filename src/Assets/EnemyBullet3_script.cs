@@ -3,7 +3,7 @@ using UnityEngine;
 public class EnemyBullet3 : MonoBehaviour
 {
     private float speed = 2.0f;
-    private float i;
+    private float timer;
     
     void Start()
     {
@@ -17,41 +17,41 @@ public class EnemyBullet3 : MonoBehaviour
         if(Rain.check == 5 && Rain.Bulletcheck == 0)
         {
             transform.Translate(Vector3.up * speed * Time.deltaTime);
-            i += Time.deltaTime;
-            if(i > 5.0f)
+            timer += Time.deltaTime;
+            if(timer > 5.0f)
             {
                 Rain.check = 0;
-                i = 0;
+                timer = 0;
             }
         }
         else if(Rain.check == 5 && Rain.Bulletcheck == 1)
         {
             transform.Translate(Vector3.down * speed * Time.deltaTime);
-            i += Time.deltaTime;
-            if(i > 5.0f)
+            timer += Time.deltaTime;
+            if(timer > 5.0f)
             {
                 Rain.check = 0;
-                i = 0;
+                timer = 0;
             }
         }
         else if(Rain.check == 5 && Rain.Bulletcheck == 2)
         {
             transform.Translate(Vector3.right * speed * Time.deltaTime);
-            i += Time.deltaTime;
-            if(i > 5.0f)
+            timer += Time.deltaTime;
+            if(timer > 5.0f)
             {
                 Rain.check = 0;
-                i = 0;
+                timer = 0;
             }
         }
         else if(Rain.check == 5 && Rain.Bulletcheck == 3)
         {
             transform.Translate(Vector3.left * speed * Time.deltaTime);
-            i += Time.deltaTime;
-            if(i > 5.0f)
+            timer += Time.deltaTime;
+            if(timer > 5.0f)
             {
                 Rain.check = 0;
-                i = 0;
+                timer = 0;
             }
         }
     }
