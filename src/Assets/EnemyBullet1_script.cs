@@ -24,9 +24,7 @@ public class EnemyBullet : MonoBehaviour
         if(other.transform.tag == "Reflect2")
         {
             Debug.Log("Enter");
-            Vector3 position = other.transform.position;
-
-            if(position.x >= 0)
+            if(other.transform.position.x >= 0)
                 transform.Rotate(new Vector3(0, 0, 180), Space.Self);
             else if(other.transform.position.x < 0)
                 transform.Rotate(new Vector3(0, 0, -180), Space.Self);

@@ -11,8 +11,7 @@ public class Mirror1 : MonoBehaviour
 
     void Update()
     {
-        Vector3 position = transform.position;
-        if(position.x < -2.5 || transform.position.x > 2.5)
+        if(transform.position.x < -2.5 || transform.position.x > 2.5)
             transform.Rotate(new Vector3(0, 0, 180), Space.Self);
         transform.Translate(Vector2.right * speed * Time.deltaTime);
     }
